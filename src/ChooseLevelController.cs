@@ -62,7 +62,7 @@ public class ChooseLevelController : MonoBehaviour {
 		}
 	}
 	public void OnGameCenter(){
-			
+		Social.localUser.Authenticate(ProcessAuthentication);
 	}
 	/// <summary>
 	/// On success it submits the total score and opens the leaderboard. The submit result is

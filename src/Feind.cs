@@ -1,0 +1,5 @@
+/// <summary>
+/// An enemy that patrols, hits, is stomped and dies like Boxer.
+/// </summary>
+public class Feind : Boxer {
+}
